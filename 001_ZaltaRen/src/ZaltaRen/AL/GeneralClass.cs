@@ -1,0 +1,13 @@
+/*
+ * Declares an empty public class whose constructor does nothing.
+ */
+namespace ZaltaRen.AL
+{
+    public class GeneralClass
+    {
+        public GeneralClass()
+        {
+
+        }
+    }
+}
