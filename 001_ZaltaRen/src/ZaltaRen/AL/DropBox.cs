@@ -424,7 +424,7 @@ namespace ZaltaRen.AL
         {
             var param = new Dropbox.Api.Files.GetMetadataArg(cartella_remota);
             Task<Metadata> m = DBClient.Files.GetMetadataAsync(param);
-            m.Wait();
+            await Task.WhenAny(m);
 
             return (m.Exception == null && m.Result.IsFolder);
         }
