@@ -48,6 +48,9 @@ namespace ZaltaRen
 
         private bool boSyncDocImmInCorso;
 
+        // Serializza le scritture sui log e il controllo dei flag tra i thread dei timer
+        private readonly object oLock = new object();
+
         // Timestamp ultime importazioni ed esportazioni
         private DateTime dtLastImportFreq;
 
@@ -161,7 +164,9 @@ namespace ZaltaRen
                 tiDocImmFreq.Enabled = true;
                 WriteLog(string.Format("Timer Sincronizzazione Documenti e Immagini ATTIVATO con frequenza di {0} minuti", MySettings.SCHED_DocImmFrequenzaMinuti));
                 tiDocImmFreq.Start();
-                tiDocImmFreq_Elapsed(null, null);
+                // La prima esecuzione parte subito, senza trattenere l'avvio del servizio
+                dtLastDocImmFreq = DateTime.Now;
+                System.Threading.Tasks.Task.Run(() => tiDocImmFreq_Elapsed(null, null));
                 }
             else
                 {
@@ -185,9 +190,15 @@ namespace ZaltaRen
             string stFileLog = Path.Combine(stLogPath, $"{PREFLOGFILE}{PREFLOGFILEDOC}{DateTime.Today.ToString("yyyyMMdd")}.log");
             string stMsgErrori = " CON ERRORI: Controllare il file di log " + stFileLog;
 
-            if (!boSyncDocImmInCorso)
+            bool boInCorso;
+            lock (oLock)
                 {
+                boInCorso = boSyncDocImmInCorso;
                 boSyncDocImmInCorso = true;
+                }
+
+            if (!boInCorso)
+                {
                 WriteLog("Sincronizzazione Documenti e Immagini AVVIATA");
                 WriteLog("Sincronizzazione Documenti e Immagini AVVIATA", PREFLOGFILEDOC);
 
@@ -413,7 +424,9 @@ namespace ZaltaRen
                 tiImportFreq.Enabled = true;
                 WriteLog(string.Format("Timer Importazione ATTIVATO con frequenza di {0} minuti", MySettings.SCHED_ImportFrequenzaMinuti));
                 tiImportFreq.Start();
-                tiImportFreq_Elapsed(null, null);
+                // La prima esecuzione parte subito, senza trattenere l'avvio del servizio
+                dtLastImportFreq = DateTime.Now;
+                System.Threading.Tasks.Task.Run(() => tiImportFreq_Elapsed(null, null));
                 }
             else
                 {
@@ -478,7 +491,9 @@ namespace ZaltaRen
                 tiExportFreq.Enabled = true;
                 WriteLog(string.Format("Timer Esportazione ATTIVATO con frequenza di {0} minuti", MySettings.SCHED_ExportFrequenzaMinuti));
                 tiExportFreq.Start();
-                tiExportFreq_Elapsed(null, null);
+                // La prima esecuzione parte subito, senza trattenere l'avvio del servizio
+                dtLastExportFreq = DateTime.Now;
+                System.Threading.Tasks.Task.Run(() => tiExportFreq_Elapsed(null, null));
                 }
             else
                 {
@@ -540,9 +555,15 @@ namespace ZaltaRen
             string stFileLog = Path.Combine(stLogPath, $"{PREFLOGFILE}{PREFLOGFILEIMP}{DateTime.Today.ToString("yyyyMMdd")}.log");
             string stMsgErrori = " CON ERRORI: Controllare il file di log " + stFileLog;
 
-            if (!boImportazioneInCorso)
+            bool boInCorso;
+            lock (oLock)
                 {
+                boInCorso = boImportazioneInCorso;
                 boImportazioneInCorso = true;
+                }
+
+            if (!boInCorso)
+                {
                 WriteLog("Importazione AVVIATA");
                 WriteLog("Importazione AVVIATA", PREFLOGFILEIMP);
 
@@ -707,9 +728,15 @@ namespace ZaltaRen
             string stFileLog = Path.Combine(stLogPath, $"{PREFLOGFILE}{PREFLOGFILEEXP}{DateTime.Today.ToString("yyyyMMdd")}.log");
             string stMsgErrori = " CON ERRORI: Controllare il file di log " + stFileLog;
 
-            if (!boEsportazioneInCorso)
+            bool boInCorso;
+            lock (oLock)
                 {
+                boInCorso = boEsportazioneInCorso;
                 boEsportazioneInCorso = true;
+                }
+
+            if (!boInCorso)
+                {
                 WriteLog("Esportazione AVVIATA");
                 WriteLog("Esportazione AVVIATA", PREFLOGFILEEXP);
 
@@ -884,11 +911,11 @@ namespace ZaltaRen
                 foreach (string stAbsFile in stFiles)
                     {
                     string stFile = Path.GetFileNameWithoutExtension(stAbsFile);
-                    if (stFile.Length == PREFLOGFILE.Length + 12)
+                    if (stFile.Length == PREFLOGFILE.Length + 12 || stFile.Length == PREFLOGFILE.Length + 8)
                         {
                         try
                             {
-                            DateTime dtFileDate = DateTime.ParseExact(stFile.Substring(PREFLOGFILE.Length + 4, 8), "yyyyMMdd", System.Globalization.CultureInfo.CurrentCulture);
+                            DateTime dtFileDate = DateTime.ParseExact(stFile.Substring(stFile.Length - 8, 8), "yyyyMMdd", System.Globalization.CultureInfo.CurrentCulture);
                             TimeSpan ts = DateTime.Now.Subtract(dtFileDate);
                             double ggTrascorsi = ts.TotalDays;
                             if (ggTrascorsi > MySettings.SD_GgConservazioneLog)
@@ -908,9 +935,13 @@ namespace ZaltaRen
             string stFileLog = Path.Combine(stLogPath, PREFLOGFILE + stPrefOperazione + DateTime.Today.ToString("yyyyMMdd") + ".log");
             string stRiga = DateTime.Now.ToString() + " - " + stLogLine;
 
-            using (StreamWriter w = File.AppendText(stFileLog))
+            lock (oLock)
                 {
-                w.WriteLine(stRiga);
+                // Aperto lasciando la lettura alla finestra di controllo
+                using (StreamWriter w = new StreamWriter(new FileStream(stFileLog, FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
+                    {
+                    w.WriteLine(stRiga);
+                    }
                 }
             }
 
@@ -918,6 +949,11 @@ namespace ZaltaRen
             {
             // Mi assicuro che i timer risultino disabilitati
             if (tiImportFreq.Enabled) tiImportFreq.Enabled = false;
+            if (tiImportOraGiorno.Enabled) tiImportOraGiorno.Enabled = false;
+            if (tiExportFreq.Enabled) tiExportFreq.Enabled = false;
+            if (tiExportOraGiorno.Enabled) tiExportOraGiorno.Enabled = false;
+            if (tiDocImmFreq.Enabled) tiDocImmFreq.Enabled = false;
+            if (tiDocImmOraGiorno.Enabled) tiDocImmOraGiorno.Enabled = false;
 
             WriteLog("Servizio " + stNomeServizio + " TERMINATO");
             }

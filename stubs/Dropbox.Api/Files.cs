@@ -123,7 +123,23 @@ namespace Dropbox.Api.Files
 
     public class DownloadArg : PathArg { public DownloadArg(string path) : base(path) { } }
 
-    public class CommitInfo : PathArg { public CommitInfo(string path) : base(path) { } }
+    public class CommitInfo : PathArg
+    {
+        public CommitInfo(string path, WriteMode mode = null) : base(path) { Mode = mode; }
+
+        /// <summary>
+        /// Null stands for adding: an upload that would change an existing file is refused.
+        /// </summary>
+        public WriteMode Mode { get; }
+    }
+
+    public abstract class WriteMode
+    {
+        public sealed class Overwrite : WriteMode
+        {
+            public static readonly Overwrite Instance = new Overwrite();
+        }
+    }
 
     public class GetMetadataArg : PathArg { public GetMetadataArg(string path) : base(path) { } }
 
@@ -175,18 +191,23 @@ namespace Dropbox.Api.Files
         }
 
         /// <summary>
-        /// Writes the content at the path, making its parent folders.
+        /// Writes the content at the path, making its parent folders. A folder at the path, or a
+        /// different file there when the mode doesn't overwrite, is a conflict.
         /// </summary>
         public Task<FileMetadata> UploadAsync(CommitInfo commit, Stream body)
         {
             return Task.Run(() =>
             {
                 string local = DropboxClient.LocalPath(commit.Path);
-                Directory.CreateDirectory(Path.GetDirectoryName(local));
-                using (var file = File.Create(local))
+                var content = new MemoryStream();
+                body.CopyTo(content);
+                if (Directory.Exists(local) || (!(commit.Mode is WriteMode.Overwrite) && File.Exists(local)
+                    && !File.ReadAllBytes(local).SequenceEqual(content.ToArray())))
                 {
-                    body.CopyTo(file);
+                    throw new IOException("path/conflict: " + commit.Path);
                 }
+                Directory.CreateDirectory(Path.GetDirectoryName(local));
+                File.WriteAllBytes(local, content.ToArray());
                 return (FileMetadata)Metadata.Of(local);
             });
         }

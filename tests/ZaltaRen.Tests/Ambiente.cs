@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using Xunit;
 using ZaltaRen;
 using ZaltaRen.AL;
@@ -57,8 +58,22 @@ namespace ZaltaRen.Tests
         {
             string file = FileLog(pref);
             if (!File.Exists(file)) return "";
-            string testo = File.ReadAllText(file);
+            string testo;
+            // Read as the window reads it, leaving the service free to write.
+            using (var lettore = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                testo = lettore.ReadToEnd();
+            }
             return testo.Substring((int)Math.Min(inizioLog[pref], testo.Length));
+        }
+
+        /// <summary>
+        /// Waits for the text in the log, as the service's first runs go on after its start.
+        /// </summary>
+        public string Attendi(string testo, string pref = "")
+        {
+            for (int i = 0; i < 300 && !Log(pref).Contains(testo); i++) Thread.Sleep(100);
+            return Log(pref);
         }
 
         public Settings Impostazioni()

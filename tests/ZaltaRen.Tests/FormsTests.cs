@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using ZaltaRen.AL;
@@ -84,6 +85,26 @@ namespace ZaltaRen.Tests
                 servizio.Ferma();
                 typeof(foInterface).GetMethod("tiMainTimer_Tick", Privato).Invoke(form, new object[] { null, EventArgs.Empty });
                 Assert.Contains(amb.Log().Replace("\r", "").Trim(), form.rtbLog.Text.Replace("\r", ""));
+            }
+        }
+
+        [Fact]
+        public void LogLinesWrittenAtOnceWhileTheWindowReadsAreAllKept()
+        {
+            using (var amb = new Ambiente())
+            using (var form = new foInterface())
+            {
+                var servizio = amb.Avvia(amb.Impostazioni());
+                form.Show();
+                var tick = typeof(foInterface).GetMethod("tiMainTimer_Tick", Privato);
+                var scritture = Task.WhenAll(Enumerable.Range(0, 4).Select(t => Task.Factory.StartNew(() =>
+                {
+                    for (int i = 0; i < 100; i++) servizio.WriteLog("riga " + t + "." + i);
+                }, TaskCreationOptions.LongRunning)));
+                while (!scritture.IsCompleted) tick.Invoke(form, new object[] { null, EventArgs.Empty });
+
+                scritture.Wait();
+                Assert.Equal(400, amb.Log().Split('\n').Count(riga => riga.Contains(" - riga ")));
             }
         }
 

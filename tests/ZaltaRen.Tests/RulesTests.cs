@@ -67,6 +67,35 @@ namespace ZaltaRen.Tests
         }
 
         [Fact]
+        public void PullKeepsLocalFilesOnFailureReadsEveryPageAndReportsAFailure()
+        {
+            using (var amb = new Ambiente())
+            {
+                var dropbox = new DropBox("k", "s", "t");
+                string locale = Path.Combine(amb.Locale, "giu");
+                string tenuto = Ambiente.Scrivi(Path.Combine(locale, "tenuto.xml"), "locale");
+                bool errore;
+                string messaggio, versione;
+                dropbox.DownloadFile("/Remoto/tenuto.xml", tenuto, out errore, out messaggio, out versione);
+                Assert.True(errore);
+                Assert.Equal("locale", File.ReadAllText(tenuto));
+
+                string remoto = Path.Combine(amb.Dropbox, "Remoto");
+                for (int i = 0; i < 2000; i++) Directory.CreateDirectory(Path.Combine(remoto, "c" + i.ToString("0000")));
+                Ambiente.Scrivi(Path.Combine(remoto, "a.xml"), "a");
+                Ambiente.Scrivi(Path.Combine(remoto, "z.xml"), "z");
+                Directory.CreateDirectory(Path.Combine(locale, "a.xml"));
+                errore = false;
+                messaggio = "";
+                dropbox.SyncDropboxFolder("/Remoto", locale, ref errore, ref messaggio);
+
+                Assert.Equal("z", File.ReadAllText(Path.Combine(locale, "z.xml")));
+                Assert.True(errore);
+                Assert.NotEqual("", messaggio);
+            }
+        }
+
+        [Fact]
         public void SizesAndNumberFormats()
         {
             var cultura = Thread.CurrentThread.CurrentCulture;

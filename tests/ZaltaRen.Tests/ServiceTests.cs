@@ -41,6 +41,7 @@ namespace ZaltaRen.Tests
                 Directory.CreateDirectory(imp.PATH_CartellaAgentiLocale);
 
                 amb.Avvia(imp);
+                amb.Attendi("Importazione COMPLETATA");
 
                 string locale = Path.Combine(imp.PATH_CartellaAgentiLocale, "A1", "EXPORT");
                 Assert.Equal("nuovo", File.ReadAllText(Path.Combine(locale, "a.xml")));
@@ -62,11 +63,13 @@ namespace ZaltaRen.Tests
                 imp.SCHED_ImportFrequenzaMinuti = 60;
                 Directory.CreateDirectory(imp.PATH_CartellaAgentiLocale);
                 amb.Avvia(imp);
+                amb.Attendi("Importazione COMPLETATA");
                 Assert.True(Directory.Exists(Path.Combine(amb.Dropbox, "Agenti")));
                 Assert.Contains("CREATA Cartella Agenti Dropbox /Agenti", amb.Log("IMP_"));
 
                 Directory.Delete(imp.PATH_CartellaAgentiLocale);
                 amb.Avvia(imp);
+                amb.Attendi("Importazione COMPLETATA CON ERRORI");
                 Assert.Contains("Cartella Agenti " + imp.PATH_CartellaAgentiLocale + " non esistente o non accessibile", amb.Log("IMP_"));
                 Assert.Contains("Importazione COMPLETATA CON ERRORI: Controllare il file di log", amb.Log());
             }
@@ -83,6 +86,7 @@ namespace ZaltaRen.Tests
                 Directory.CreateDirectory(Path.Combine(imp.PATH_CartellaAgentiLocale, "A3"));
 
                 amb.Avvia(imp);
+                amb.Attendi("Esportazione COMPLETATA");
 
                 Assert.False(File.Exists(file));
                 Assert.Equal("abc", File.ReadAllText(Path.Combine(amb.Dropbox, "Agenti", "A2", "IMPORT", "listino.xml")));
@@ -111,6 +115,7 @@ namespace ZaltaRen.Tests
                 Directory.CreateDirectory(Path.Combine(amb.Dropbox, "Immagini"));
 
                 amb.Avvia(imp);
+                amb.Attendi("Sincronizzazione Documenti e Immagini COMPLETATA");
 
                 string[] remoti = Array.ConvertAll(Directory.GetFiles(remoto), Path.GetFileName);
                 Array.Sort(remoti);
@@ -125,6 +130,61 @@ namespace ZaltaRen.Tests
         }
 
         [Fact]
+        public void ExportKeepsARemoteFolderThatStandsWhereAFileGoes()
+        {
+            using (var amb = new Ambiente())
+            {
+                var imp = amb.Impostazioni();
+                imp.SCHED_ExportFrequenzaMinuti = 60;
+                string file = Ambiente.Scrivi(Path.Combine(imp.PATH_CartellaAgentiLocale, "A2", "IMPORT", "listino.xml"), "abc");
+                string dentro = Ambiente.Scrivi(Path.Combine(amb.Dropbox, "Agenti", "A2", "IMPORT", "listino.xml", "dati.txt"), "dati");
+
+                amb.Avvia(imp);
+                string log = amb.Attendi("Esportazione COMPLETATA", "EXP_");
+
+                Assert.Equal("dati", File.ReadAllText(dentro));
+                Assert.True(File.Exists(file));
+                Assert.Contains("UPLOAD FALLITO File", log);
+                Assert.Contains("Esportazione COMPLETATA CON ERRORI", log);
+            }
+        }
+
+        [Fact]
+        public void SyncKeepsRemoteFoldersReadsEveryPageAndTakesARelativeFolder()
+        {
+            using (var amb = new Ambiente())
+            {
+                string cartellaPrima = Environment.CurrentDirectory;
+                try
+                {
+                    Environment.CurrentDirectory = amb.Locale;
+                    var imp = amb.Impostazioni();
+                    imp.SCHED_DocImmFrequenzaMinuti = 60;
+                    imp.PATH_CartellaDocumentiLocale = "doc";
+                    Ambiente.Scrivi(Path.Combine(amb.Locale, "doc", "uguale.pdf"), "uguale");
+                    string remoto = Path.Combine(amb.Dropbox, "Documenti");
+                    for (int i = 0; i < 2000; i++) Directory.CreateDirectory(Path.Combine(remoto, "c" + i.ToString("0000")));
+                    string archiviato = Ambiente.Scrivi(Path.Combine(remoto, "c0000", "2020.pdf"), "vecchio");
+                    string tolto = Ambiente.Scrivi(Path.Combine(remoto, "tolto.pdf"), "tolto");
+                    string uguale = Ambiente.Scrivi(Path.Combine(remoto, "uguale.pdf"), "uguale");
+
+                    amb.Avvia(imp);
+                    string log = amb.Attendi("Sincronizzazione Documenti e Immagini COMPLETATA", "DOC_");
+
+                    Assert.True(File.Exists(archiviato));
+                    Assert.Equal(2000, Directory.GetDirectories(remoto).Length);
+                    Assert.False(File.Exists(tolto));
+                    Assert.True(File.Exists(uguale));
+                    Assert.DoesNotContain("uguale.pdf", log);
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cartellaPrima;
+                }
+            }
+        }
+
+        [Fact]
         public void ScheduleTakesTheEarlierTimeAndSkipsARunStillGoing()
         {
             using (var amb = new Ambiente())
@@ -134,6 +194,7 @@ namespace ZaltaRen.Tests
                 DateTime giornaliera = DateTime.Now.AddMinutes(30);
                 imp.SCHED_ImportOraInizio = new DateTime(1900, 1, 1, giornaliera.Hour, giornaliera.Minute, 0);
                 var servizio = amb.Avvia(imp);
+                amb.Attendi("Importazione COMPLETATA");
                 Assert.Contains("Prossima Importazione prevista alle " + giornaliera.ToString("HH:mm") + " del " + giornaliera.ToString("dd/MM/yy"), amb.Log());
 
                 typeof(Service).GetField("boImportazioneInCorso", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(servizio, true);

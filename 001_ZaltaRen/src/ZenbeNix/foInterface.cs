@@ -117,6 +117,10 @@ namespace ZenbeNix
                 tsbStartStop.Image = ZenbeNix.Properties.Resources.start;
                 tsbStartStop.Enabled = false;
             }
+            finally
+            {
+                sc.Dispose();
+            }
         }
 
         /// <summary>
@@ -130,10 +134,15 @@ namespace ZenbeNix
             //Aggiorna il Log se concesso
             try
             {
+                stLogFileName = Path.Combine(stLogPath, PREFLOGFILE + DateTime.Now.ToString("yyyyMMdd") + ".log");
                 if (File.Exists(stLogFileName))
                 {
-                    rtbLog.Text = File.ReadAllText(stLogFileName);
-                    rtbLog.Select(rtbLog.Text.Length - 1, 0);
+                    // Letto lasciando al servizio la scrittura del log
+                    using (StreamReader r = new StreamReader(new FileStream(stLogFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    {
+                        rtbLog.Text = r.ReadToEnd();
+                    }
+                    rtbLog.Select(Math.Max(rtbLog.Text.Length - 1, 0), 0);
                 }
             }
             catch { }
@@ -195,17 +204,22 @@ namespace ZenbeNix
             {
                 //Riavvia il servizio se attivo
                 ServiceController sc = new ServiceController(stNomeServizio);
+                bool boRiavvio = false;
                 try
                 {
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
+                        boRiavvio = true;
                         MessageBox.Show("Il servizio verrà riavviato con le nuove impostazioni");
                         sc.Stop();
                         sc.WaitForStatus(ServiceControllerStatus.Stopped);
                         sc.Start();
                     }
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    if (boRiavvio) MessageBox.Show(ex.Message);
+                }
             }
         }
 

@@ -215,10 +215,6 @@ namespace ZaltaRen.AL
                     throw new Exception("Impossibile connettersi all'account di dropbox impostato");
                 }
 
-                // Any existing file at the local path is removed before anything is read from the
-                // remote.
-                if (File.Exists(file_locale)) File.Delete(file_locale);
-
                 // The revision is fetched before the content and handed back through versione. The
                 // cast to FileMetadata in the helper requires file_remoto to name a file.
                 Task<string> task_version = GetVersioneFileAsync(file_remoto);
@@ -234,6 +230,8 @@ namespace ZaltaRen.AL
                     throw new Exception("Errore in download del file. Download non riuscito");
                 }
 
+                // Any existing file at the local path is replaced only once the content has arrived.
+                if (File.Exists(file_locale)) File.Delete(file_locale);
                 File.WriteAllBytes(file_locale, array);
 
                 // Returns the number of bytes written. A return of 0 with errore true signals
@@ -270,13 +268,6 @@ namespace ZaltaRen.AL
                     throw new Exception("File non trovato nel sistema!");
                 }
 
-                Boolean ErroreDelete = false;
-                String MessaggioDelete = "";
-
-                // Clears the remote path so the new content takes its place. The delete outcome is
-                // not inspected, so a first upload to an empty path still continues.
-                DeleteRemoteFile(file_remoto, out ErroreDelete, out MessaggioDelete);
-
                 // The whole file is read into memory and wrapped in a stream for the upload call.
                 Stream content = new MemoryStream(File.ReadAllBytes(file_locale));
                 Task<UInt64> t = UploadFileAsync(file_remoto, content);
@@ -311,9 +302,9 @@ namespace ZaltaRen.AL
 
         private async Task<UInt64> UploadFileAsync(String file_remoto, Stream content)
         {
-            // The commit is built from the path alone, so every other commit option keeps its
-            // library default.
-            var param = new Dropbox.Api.Files.CommitInfo(file_remoto);
+            // The commit overwrites a file at the path, so the new content takes its place only
+            // once it is stored; every other commit option keeps its library default.
+            var param = new Dropbox.Api.Files.CommitInfo(file_remoto, WriteMode.Overwrite.Instance);
             var task = DBClient.Files.UploadAsync(param, content);
             task.Wait();
             if (task.Exception == null)
@@ -369,8 +360,8 @@ namespace ZaltaRen.AL
                     throw new Exception("Impossibile connettersi all'account di dropbox impostato");
                 }
 
-                // UploadFile uses this to clear its target path, and SyncDirectoryWithDropbox uses
-                // it to remove remote files that have no local counterpart.
+                // SyncDirectoryWithDropbox uses this to remove remote files that have no local
+                // counterpart, and the import to remove the files it has downloaded.
                 Task<bool> t = DeleteRemoteFileAsync(file_remoto);
                 if (t.Result)
                 {
@@ -477,9 +468,9 @@ namespace ZaltaRen.AL
             get
             {
                 // Short-circuit order matters. Connect runs only when there is no client or the
-                // account call has already faulted when checked, and in that case it replaces
-                // DBClient with one built from the token.
-                return ((DBClient != null && !DBClient.Users.GetCurrentAccountAsync().IsFaulted) || Connect());
+                // account call, once finished, has faulted, and in that case it replaces DBClient
+                // with one built from the token.
+                return ((DBClient != null && !DBClient.Users.GetCurrentAccountAsync().ContinueWith(a => a.IsFaulted).Result) || Connect());
             }
         }
 
@@ -520,7 +511,7 @@ namespace ZaltaRen.AL
                 t.Wait();
                 if (t.Exception == null)
                 {
-                    var oListaFilesRemoti = t.Result;
+                    var oListaFilesRemoti = GetAllEntries(t.Result);
                     DirectoryInfo localDirectory = new DirectoryInfo(LocalFolder);
                     // Hidden files are skipped, so a hidden local file whose name exists remotely
                     // counts as missing and its remote copy is deleted below. The array holds full
@@ -537,14 +528,14 @@ namespace ZaltaRen.AL
                         var remoteFilePath = Path.Combine(RemoteFolder, OnlyFileName).Replace('\\', '/');
                         // Names are compared exactly and case-sensitively against the remote entry
                         // names.
-                        if (oListaFilesRemoti.Entries.Select(s=>s.Name).Contains(OnlyFileName))
+                        if (oListaFilesRemoti.Select(s=>s.Name).Contains(OnlyFileName))
                         {
-                            // The hash comparison below calls AsFile, so the matching remote entry
-                            // is expected to be a file.
-                            var fileRemotoTrovato = oListaFilesRemoti.Entries.Where(w => w.Name == OnlyFileName).FirstOrDefault();
+                            // A matching remote folder has no hash, so the upload is tried and its
+                            // failure counted.
+                            var fileRemotoTrovato = oListaFilesRemoti.Where(w => w.Name == OnlyFileName).FirstOrDefault();
 
                             // Controllo se il contenuto del file remoto è uguale a quello del locale. 
-                            if (GetDropboxContentHash(item) != fileRemotoTrovato.AsFile.ContentHash)
+                            if (GetDropboxContentHash(item) != fileRemotoTrovato.AsFile?.ContentHash)
                             {
                                 /// Aggiorno il file
                                 UploadFile(remoteFilePath, item, out ErroreGenerale, out messaggio_errore);
@@ -575,21 +566,21 @@ namespace ZaltaRen.AL
                     }
 
                     // File in cloud ma non più in locale
-                    foreach (var fileRemote in oListaFilesRemoti.Entries)
+                    foreach (var fileRemote in oListaFilesRemoti)
                     {
                         Boolean ErroreGenerale = false;
                         String messaggio_errore = "";
-                        // The match holds only when this Combine produces the same string as the
-                        // FullName values in fileNames, which means LocalFolder must be an
-                        // absolute path in that form.
-                        String localFilePath = Path.Combine(LocalFolder, fileRemote.Name);
+                        // Built from the folder's FullName, so it has the same form as the FullName
+                        // values in fileNames even when LocalFolder is relative.
+                        String localFilePath = Path.Combine(localDirectory.FullName, fileRemote.Name);
                         var remoteFilePath = Path.Combine(RemoteFolder, fileRemote.Name).Replace('\\', '/');
 
                         /// Controllo se il file è stato cancellato in locale
-                        if (!fileNames.Contains(localFilePath))
+                        if (fileRemote.IsFile && !fileNames.Contains(localFilePath))
                         {
                             // Example: with remote a.txt and d.txt and only a.txt on disk, d.txt
                             // is deleted and its message is added, while a.txt is left alone.
+                            // Remote folders are left alone, as local subfolders are not pushed.
                             DeleteRemoteFile(remoteFilePath, out ErroreGenerale, out messaggio_errore);
                             messaggi.Add(messaggio_errore);
                         }
@@ -617,8 +608,8 @@ namespace ZaltaRen.AL
         /// <param name="LocalFolder"></param>
         public void SyncDropboxFolder(String RemoteFolder, String LocalFolder, ref Boolean errore, ref String messaggio_errore)
         {
-            // Each DownloadFile call below writes errore and messaggio_errore directly, so after
-            // the loop they reflect the last download made.
+            // errore ends true when any download failed, and messaggio_errore then holds the reason
+            // of the last failure.
             errore = false;
             messaggio_errore = "";
             try
@@ -635,11 +626,13 @@ namespace ZaltaRen.AL
                 if (t.Exception == null)
                 {
                     /// Aggiungo o sovrascrivo i file che non sono presenti o diversi in locale
-                    foreach (var entry in t.Result.Entries)
+                    foreach (var entry in GetAllEntries(t.Result))
                     {
                         // Uses the same backslash-to-slash conversion as the upload sync.
                         var localFilePath = Path.Combine(LocalFolder, entry.Name);
                         String VersioneFile = "";
+                        Boolean ErroreFile = false;
+                        String MessaggioFile = "";
                         var remoteFilePath = Path.Combine(RemoteFolder, entry.Name).Replace('\\', '/');
 
                         if (entry.IsFile)
@@ -648,7 +641,7 @@ namespace ZaltaRen.AL
                             /// altrimenti lo scarico solo se il contenuto è diverso
                             if (!File.Exists(localFilePath))
                             {
-                                DownloadFile(remoteFilePath, localFilePath, out errore, out messaggio_errore, out VersioneFile);
+                                DownloadFile(remoteFilePath, localFilePath, out ErroreFile, out MessaggioFile, out VersioneFile);
                             }
                             else
                             {
@@ -657,7 +650,7 @@ namespace ZaltaRen.AL
                                 // local hash but no transfer.
                                 if (GetDropboxContentHash(localFilePath) != entry.AsFile.ContentHash)
                                 {
-                                    DownloadFile(remoteFilePath, localFilePath, out errore, out messaggio_errore, out VersioneFile);
+                                    DownloadFile(remoteFilePath, localFilePath, out ErroreFile, out MessaggioFile, out VersioneFile);
                                 }
                             }
                         }
@@ -675,6 +668,12 @@ namespace ZaltaRen.AL
                                 }
                             }
                         }
+
+                        if (ErroreFile)
+                        {
+                            errore = true;
+                            messaggio_errore = MessaggioFile;
+                        }
                     }
 
 
@@ -685,6 +684,20 @@ namespace ZaltaRen.AL
                 errore = true;
                 messaggio_errore = er.Message;
             }
+        }
+
+        /// <summary>
+        /// Restituisce le voci di tutte le pagine di un elenco, a partire dalla prima
+        /// </summary>
+        private List<Metadata> GetAllEntries(ListFolderResult result)
+        {
+            List<Metadata> entries = new List<Metadata>(result.Entries);
+            while (result.HasMore)
+            {
+                result = DBClient.Files.ListFolderContinueAsync(result.Cursor).Result;
+                entries.AddRange(result.Entries);
+            }
+            return entries;
         }
 
         public string GetDropboxContentHash(String FileName)
