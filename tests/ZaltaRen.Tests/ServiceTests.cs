@@ -76,6 +76,26 @@ namespace ZaltaRen.Tests
         }
 
         [Fact]
+        public void ImportReadsEveryPageOfTheAgentsAndTheirFolders()
+        {
+            using (var amb = new Ambiente())
+            {
+                string agenti = Path.Combine(amb.Dropbox, "Agenti");
+                for (int i = 0; i < 2000; i++) Directory.CreateDirectory(Path.Combine(agenti, "A" + i.ToString("0000")));
+                for (int i = 0; i < 2000; i++) Directory.CreateDirectory(Path.Combine(agenti, "Z1", "A" + i.ToString("0000")));
+                Ambiente.Scrivi(Path.Combine(agenti, "Z1", "EXPORT", "x.xml"), "x");
+                var imp = amb.Impostazioni();
+                imp.SCHED_ImportFrequenzaMinuti = 60;
+                Directory.CreateDirectory(imp.PATH_CartellaAgentiLocale);
+
+                amb.Avvia(imp);
+                amb.Attendi("Importazione COMPLETATA");
+
+                Assert.Equal("x", File.ReadAllText(Path.Combine(imp.PATH_CartellaAgentiLocale, "Z1", "EXPORT", "x.xml")));
+            }
+        }
+
+        [Fact]
         public void ExportUploadsImportFolderAndDeletesLocally()
         {
             using (var amb = new Ambiente())

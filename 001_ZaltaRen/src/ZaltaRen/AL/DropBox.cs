@@ -92,9 +92,9 @@ namespace ZaltaRen.AL
             List<String> ListaFolders = new List<string>();
             var entry = await DBClient.Files.ListFolderAsync(percorso_remoto);
 
-            // Keeps only folder entries and stores their bare names, not full paths.
+            // Keeps only folder entries of every page and stores their bare names, not full paths.
             foreach (var file in
-                entry.Entries.Where(e => e.IsFolder))
+                GetAllEntries(entry).Where(e => e.IsFolder))
             {
                 ListaFolders.Add(file.Name);
             }
@@ -396,7 +396,7 @@ namespace ZaltaRen.AL
             task.Wait();
             if (task.Exception == null)
             {
-                foreach (var item in task.Result.Entries)
+                foreach (var item in GetAllEntries(task.Result))
                 {
                     if (item.IsFolder)
                     {
