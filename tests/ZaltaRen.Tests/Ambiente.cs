@@ -58,13 +58,13 @@ namespace ZaltaRen.Tests
         {
             string file = FileLog(pref);
             if (!File.Exists(file)) return "";
-            string testo;
-            // Read as the window reads it, leaving the service free to write.
+            // Read as the window reads it, leaving the service free to write, from the byte where
+            // the log ended when the test began.
             using (var lettore = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
-                testo = lettore.ReadToEnd();
+                lettore.BaseStream.Seek(Math.Min(inizioLog[pref], lettore.BaseStream.Length), SeekOrigin.Begin);
+                return lettore.ReadToEnd();
             }
-            return testo.Substring((int)Math.Min(inizioLog[pref], testo.Length));
         }
 
         /// <summary>
