@@ -468,9 +468,9 @@ namespace ZaltaRen.AL
             get
             {
                 // Short-circuit order matters. Connect runs only when there is no client or the
-                // account call, once finished, has faulted, and in that case it replaces DBClient
-                // with one built from the token.
-                return ((DBClient != null && !DBClient.Users.GetCurrentAccountAsync().ContinueWith(a => a.IsFaulted).Result) || Connect());
+                // account call has already faulted when checked, and in that case it replaces
+                // DBClient with one built from the token.
+                return ((DBClient != null && !DBClient.Users.GetCurrentAccountAsync().IsFaulted) || Connect());
             }
         }
 
