@@ -201,13 +201,14 @@ namespace Dropbox.Api.Files
                 string local = DropboxClient.LocalPath(commit.Path);
                 var content = new MemoryStream();
                 body.CopyTo(content);
+                byte[] data = content.ToArray();
                 if (Directory.Exists(local) || (!(commit.Mode is WriteMode.Overwrite) && File.Exists(local)
-                    && !File.ReadAllBytes(local).SequenceEqual(content.ToArray())))
+                    && !File.ReadAllBytes(local).SequenceEqual(data)))
                 {
                     throw new IOException("path/conflict: " + commit.Path);
                 }
                 Directory.CreateDirectory(Path.GetDirectoryName(local));
-                File.WriteAllBytes(local, content.ToArray());
+                File.WriteAllBytes(local, data);
                 return (FileMetadata)Metadata.Of(local);
             });
         }
