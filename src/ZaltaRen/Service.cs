@@ -580,7 +580,7 @@ namespace ZaltaRen
                             WriteLog("Connessione Dropbox RIUSCITA: AppKey=" + MySettings.DROPBOX_AppKey +
                                      ", AppSecret=*" + EncryptionHelper.Decrypt(MySettings.DROPBOX_AppSecret, stNomeServizio).Substring(EncryptionHelper.Decrypt(MySettings.DROPBOX_AppSecret, stNomeServizio).Length - 3, 3) +
                                      ", TokenSecret=*" + EncryptionHelper.Decrypt(MySettings.DROPBOX_TokenSecret, stNomeServizio).Substring(EncryptionHelper.Decrypt(MySettings.DROPBOX_TokenSecret, stNomeServizio).Length - 3, 3), PREFLOGFILEIMP);
-                            bool boError = true;
+                            bool boProsegui = true;
                             try
                                 {
                                 if (!myDropBox.CartellaExist(MySettings.PATH_CartellaAgentiDropbox))
@@ -593,10 +593,10 @@ namespace ZaltaRen
                             catch (Exception ex)
                                 {
                                 iErrori++;
-                                boError = false;
+                                boProsegui = false;
                                 WriteLog("Impossibile creare la Cartella Agenti Dropbox " + MySettings.PATH_CartellaAgentiDropbox + ": " + ex.Message, PREFLOGFILEIMP);
                                 }
-                            if (boError)
+                            if (boProsegui)
                                 {
                                 // Richiamo la lista delle cartelle Agenti remote Dropbox
                                 List<string> RemoteListAgenti = myDropBox.GetRemoteListFolders(MySettings.PATH_CartellaAgentiDropbox);
@@ -681,12 +681,12 @@ namespace ZaltaRen
                 {
                 bool boError = false;
                 string stMsgErrore = "";
-                string stText = "";
+                string stVersione = "";
 
                 string stFileDB = Path.Combine(stCartellaDropbox, myRemoteFile.Nome).Replace('\\', '/');
                 string stFileLoc = Path.Combine(stCartellaLocale, myRemoteFile.Nome).Replace('\\', '/');
 
-                DropBoxApi.DownloadFile(stFileDB, stFileLoc, out boError, out stMsgErrore, out stText);
+                DropBoxApi.DownloadFile(stFileDB, stFileLoc, out boError, out stMsgErrore, out stVersione);
                 if (boError)
                     {
                     iErrori++;
@@ -753,7 +753,7 @@ namespace ZaltaRen
                             WriteLog("Connessione Dropbox RIUSCITA: AppKey=" + MySettings.DROPBOX_AppKey +
                                      ", AppSecret=*" + EncryptionHelper.Decrypt(MySettings.DROPBOX_AppSecret, stNomeServizio).Substring(EncryptionHelper.Decrypt(MySettings.DROPBOX_AppSecret, stNomeServizio).Length - 3, 3) +
                                      ", TokenSecret=*" + EncryptionHelper.Decrypt(MySettings.DROPBOX_TokenSecret, stNomeServizio).Substring(EncryptionHelper.Decrypt(MySettings.DROPBOX_TokenSecret, stNomeServizio).Length - 3, 3), PREFLOGFILEEXP);
-                            bool boError = true;
+                            bool boProsegui = true;
                             try
                                 {
                                 if (!myDropBox.CartellaExist(MySettings.PATH_CartellaAgentiDropbox))
@@ -766,10 +766,10 @@ namespace ZaltaRen
                             catch (Exception ex)
                                 {
                                 iErrori++;
-                                boError = false;
+                                boProsegui = false;
                                 WriteLog("Errore durante l'esportazione: Impossibile creare la Cartella Agenti Dropbox " + MySettings.PATH_CartellaAgentiDropbox + ": " + ex.Message, PREFLOGFILEEXP);
                                 }
-                            if (boError)
+                            if (boProsegui)
                                 {
                                 // Richiamo la lista delle cartelle Agenti locali
                                 string[] LocalListAgenti = Directory.GetDirectories(MySettings.PATH_CartellaAgentiLocale);
@@ -788,15 +788,15 @@ namespace ZaltaRen
                                             myDropBox.CartellaCreate(stAgenteFolderDB);
                                             WriteLog("CREATA Cartella Dropbox " + stAgenteFolderDB, PREFLOGFILEEXP);
                                             }
-                                        boError = true;
+                                        boProsegui = true;
                                         }
                                     catch (Exception ex)
                                         {
                                         iErrori++;
-                                        boError = false;
+                                        boProsegui = false;
                                         WriteLog("Errore durante l'esportazione: Impossibile creare la Cartella Dropbox " + stAgenteFolderDB + ": " + ex.Message, PREFLOGFILEEXP);
                                         }
-                                    if (boError)
+                                    if (boProsegui)
                                         {
                                         string stImportFolderDB = Path.Combine(stAgenteFolderDB, "IMPORT").Replace('\\', '/');
                                         string stImportFolderLoc = Path.Combine(stAgenteFolderLoc, "IMPORT");
@@ -810,15 +810,15 @@ namespace ZaltaRen
                                                     myDropBox.CartellaCreate(stImportFolderDB);
                                                     WriteLog("CREATA Cartella Dropbox " + stImportFolderDB, PREFLOGFILEEXP);
                                                     }
-                                                boError = true;
+                                                boProsegui = true;
                                                 }
                                             catch (Exception ex)
                                                 {
                                                 iErrori++;
-                                                boError = false;
+                                                boProsegui = false;
                                                 WriteLog("Errore durante l'esportazione: Impossibile creare la Cartella Dropbox " + stImportFolderDB + ": " + ex.Message, PREFLOGFILEEXP);
                                                 }
-                                            if (boError)
+                                            if (boProsegui)
                                                 {
                                                 // Eseguo l'upload dei file dalla cartella locale Agente e li elimino
                                                 iErrori += UploadFilesAndDeleteByFolder(myDropBox, stImportFolderLoc, stImportFolderDB);

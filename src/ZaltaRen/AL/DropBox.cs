@@ -90,13 +90,13 @@ namespace ZaltaRen.AL
         private async Task<List<String>> GetRemoteListFoldersAsync(String percorso_remoto)
         {
             List<String> ListaFolders = new List<string>();
-            var entry = await DBClient.Files.ListFolderAsync(percorso_remoto);
+            var result = await DBClient.Files.ListFolderAsync(percorso_remoto);
 
             // Keeps only folder entries of every page and stores their bare names, not full paths.
-            foreach (var file in
-                GetAllEntries(entry).Where(e => e.IsFolder))
+            foreach (var folder in
+                GetAllEntries(result).Where(e => e.IsFolder))
             {
-                ListaFolders.Add(file.Name);
+                ListaFolders.Add(folder.Name);
             }
 
             return ListaFolders;
@@ -519,7 +519,7 @@ namespace ZaltaRen.AL
                     String[] fileNames = localDirectory.GetFiles().Where(f => !f.Attributes.HasFlag(FileAttributes.Hidden)).Select(f => f.FullName).ToArray();
                     foreach (var item in fileNames)
                     {
-                        String messaggio_errore = "";
+                        String messaggio = "";
                         Boolean ErroreGenerale = false;
                         String OnlyFileName = Path.GetFileName(item);
                         // Path.Combine joins with a backslash on Windows and the service expects
@@ -538,11 +538,11 @@ namespace ZaltaRen.AL
                             if (GetDropboxContentHash(item) != fileRemotoTrovato.AsFile?.ContentHash)
                             {
                                 /// Aggiorno il file
-                                UploadFile(remoteFilePath, item, out ErroreGenerale, out messaggio_errore);
+                                UploadFile(remoteFilePath, item, out ErroreGenerale, out messaggio);
 
                                 // Messages are added only for files that were uploaded; unchanged
                                 // files add none.
-                                messaggi.Add(messaggio_errore);
+                                messaggi.Add(messaggio);
 
                             }
                         }
@@ -550,9 +550,9 @@ namespace ZaltaRen.AL
                         {
                             // il file non è presente sul remoto, quindi lo carico
                             /// Aggiorno il file
-                            UploadFile(remoteFilePath, item, out ErroreGenerale, out messaggio_errore);
+                            UploadFile(remoteFilePath, item, out ErroreGenerale, out messaggio);
 
-                            messaggi.Add(messaggio_errore);
+                            messaggi.Add(messaggio);
 
                         }
 
@@ -569,7 +569,7 @@ namespace ZaltaRen.AL
                     foreach (var fileRemote in oListaFilesRemoti)
                     {
                         Boolean ErroreGenerale = false;
-                        String messaggio_errore = "";
+                        String messaggio = "";
                         // Built from the folder's FullName, so it has the same form as the FullName
                         // values in fileNames even when LocalFolder is relative.
                         String localFilePath = Path.Combine(localDirectory.FullName, fileRemote.Name);
@@ -581,8 +581,8 @@ namespace ZaltaRen.AL
                             // Example: with remote a.txt and d.txt and only a.txt on disk, d.txt
                             // is deleted and its message is added, while a.txt is left alone.
                             // Remote folders are left alone, as local subfolders are not pushed.
-                            DeleteRemoteFile(remoteFilePath, out ErroreGenerale, out messaggio_errore);
-                            messaggi.Add(messaggio_errore);
+                            DeleteRemoteFile(remoteFilePath, out ErroreGenerale, out messaggio);
+                            messaggi.Add(messaggio);
                         }
 
                         if (ErroreGenerale)
