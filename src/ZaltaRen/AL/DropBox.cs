@@ -58,7 +58,7 @@ namespace ZaltaRen.AL
             {
                 DBClient = new DropboxClient(TokenSecret);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -73,8 +73,6 @@ namespace ZaltaRen.AL
         /// <returns></returns>
         public List<String> GetRemoteListFolders(String percorso_remoto)
         {
-            List<String> ListaFolders = new List<string>();
-
             // Throws rather than returning an empty list, so callers can tell an unusable session
             // from a folder with no subfolders.
             if (!CheckSession)
@@ -83,8 +81,7 @@ namespace ZaltaRen.AL
             }
 
             // Blocks on the helper; a failed listing comes out of Result as an AggregateException.
-            System.Threading.Tasks.Task<List<String>> lf = GetRemoteListFoldersAsync(percorso_remoto);
-            return lf.Result;
+            return GetRemoteListFoldersAsync(percorso_remoto).Result;
         }
 
         private async Task<List<String>> GetRemoteListFoldersAsync(String percorso_remoto)
@@ -109,16 +106,13 @@ namespace ZaltaRen.AL
         /// <returns></returns>
         public List<REMOTE_FILES> GetRemoteListFiles(String percorso_remoto)
         {
-            List<REMOTE_FILES> ListaFiles = new List<REMOTE_FILES>();
-
             if (!CheckSession)
             {
                 throw new Exception("Impossibile connettersi all'account di dropbox impostato");
             }
 
             // Blocks until every page of the listing has been collected.
-            System.Threading.Tasks.Task<List<REMOTE_FILES>> lf = GetRemoteListFilesAsync(percorso_remoto);
-            return lf.Result;
+            return GetRemoteListFilesAsync(percorso_remoto).Result;
         }
 
         private async Task<List<REMOTE_FILES>> GetRemoteListFilesAsync(String percorso_remoto)
@@ -217,13 +211,9 @@ namespace ZaltaRen.AL
 
                 // The revision is fetched before the content and handed back through versione. The
                 // cast to FileMetadata in the helper requires file_remoto to name a file.
-                Task<string> task_version = GetVersioneFileAsync(file_remoto);
+                versione = GetVersioneFileAsync(file_remoto).Result;
 
-                versione = task_version.Result;
-
-                Task<byte[]> t = DownloadFileAsync(file_remoto);
-
-                byte[] array = t.Result;
+                byte[] array = DownloadFileAsync(file_remoto).Result;
 
                 if (array == null)
                 {
@@ -270,10 +260,8 @@ namespace ZaltaRen.AL
 
                 // The whole file is read into memory and wrapped in a stream for the upload call.
                 Stream content = new MemoryStream(File.ReadAllBytes(file_locale));
-                Task<UInt64> t = UploadFileAsync(file_remoto, content);
-
                 // This is the size the service reports for the stored file.
-                upload = (Int64)t.Result;
+                upload = (Int64)UploadFileAsync(file_remoto, content).Result;
 
                 // SyncDirectoryWithDropbox adds this text to its message list for each upload.
                 messaggio = "UPLOAD ESEGUITO File " + file_locale;
@@ -309,8 +297,7 @@ namespace ZaltaRen.AL
             task.Wait();
             if (task.Exception == null)
             {
-                var result = task.Result;
-                return result.Size;
+                return task.Result.Size;
             }
 
             return 0;
@@ -328,8 +315,7 @@ namespace ZaltaRen.AL
 
             // Gives true only when the metadata lookup succeeds and the entry is a folder; a path
             // naming a file gives false.
-            Task<Boolean> ce = CartellaExistAsync(cartella);
-            return ce.Result;
+            return CartellaExistAsync(cartella).Result;
         }
 
         public Boolean CartellaCreate(String cartella)
@@ -340,8 +326,7 @@ namespace ZaltaRen.AL
             }
             // A service error while creating the folder comes out of Result as an exception rather
             // than as false.
-            Task<Boolean> cc = CartellaCreateAsync(cartella);
-            return cc.Result;
+            return CartellaCreateAsync(cartella).Result;
         }
 
         /// <summary>
@@ -362,8 +347,7 @@ namespace ZaltaRen.AL
 
                 // SyncDirectoryWithDropbox uses this to remove remote files that have no local
                 // counterpart, and the import to remove the files it has downloaded.
-                Task<bool> t = DeleteRemoteFileAsync(file_remoto);
-                if (t.Result)
+                if (DeleteRemoteFileAsync(file_remoto).Result)
                 {
                     messaggio = "ELIMINAZIONE ESEGUITA File " + file_remoto;
 
@@ -386,8 +370,7 @@ namespace ZaltaRen.AL
             }
 
             // Looks only at the direct entries of the parent folder, not at deeper levels.
-            Task<Boolean> cc = SubFolderExistsAsync(stCartellaPadre, stSottocartella);
-            return cc.Result;
+            return SubFolderExistsAsync(stCartellaPadre, stSottocartella).Result;
         }
 
         private async Task<Boolean> SubFolderExistsAsync(String stCartellaPadre, String stSottocartella)
@@ -436,7 +419,6 @@ namespace ZaltaRen.AL
             task.Wait();
             if(task.Exception == null)
             {
-                var result = task.Result;
                 return true;
             }
             
