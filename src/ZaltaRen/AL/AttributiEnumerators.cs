@@ -7,7 +7,6 @@
  * commands.
  */
 using System;
-using System.Linq;
 using System.Reflection;
 
 namespace ZaltaRen.AL
@@ -52,7 +51,7 @@ namespace ZaltaRen.AL
                 var attributes = fi.GetCustomAttributes(typeof(EnumDescriptionAttribute), true);
                 // AllowMultiple is false, so at most one instance exists and element zero is that
                 // one.
-                if ((attributes != null) && (attributes.Count() > 0)) attributo = ((EnumDescriptionAttribute)attributes.ToArray()[0]).Description;
+                if (attributes.Length > 0) attributo = ((EnumDescriptionAttribute)attributes[0]).Description;
             }
 
             return attributo;
@@ -97,7 +96,7 @@ namespace ZaltaRen.AL
                 // EnumIconaAttribute, so a member carrying only a description still returns an
                 // empty string here.
                 var attributes = fi.GetCustomAttributes(typeof(EnumIconaAttribute), true);
-                if ((attributes != null) && (attributes.Count() > 0)) attributo = ((EnumIconaAttribute)attributes.ToArray()[0]).Description;
+                if (attributes.Length > 0) attributo = ((EnumIconaAttribute)attributes[0]).Description;
             }
 
             return attributo;
@@ -140,7 +139,7 @@ namespace ZaltaRen.AL
             {
                 // Reads only EnumSymbolAttribute; other attributes on the same member are ignored.
                 var attributes = fi.GetCustomAttributes(typeof(EnumSymbolAttribute), true);
-                if ((attributes != null) && (attributes.Count() > 0)) attributo = ((EnumSymbolAttribute)attributes.ToArray()[0]).Description;
+                if (attributes.Length > 0) attributo = ((EnumSymbolAttribute)attributes[0]).Description;
             }
 
             return attributo;
@@ -183,7 +182,7 @@ namespace ZaltaRen.AL
             if (fi != null)
             {
                 var attributes = fi.GetCustomAttributes(typeof(EnumMagazzinoVisibleAttribute), true);
-                if ((attributes != null) && (attributes.Count() > 0)) attributo = ((EnumMagazzinoVisibleAttribute)attributes.ToArray()[0]).Visible;
+                if (attributes.Length > 0) attributo = ((EnumMagazzinoVisibleAttribute)attributes[0]).Visible;
             }
 
             return attributo;
@@ -226,7 +225,7 @@ namespace ZaltaRen.AL
             if (fi != null)
             {
                 var attributes = fi.GetCustomAttributes(typeof(EnumPredocumentoVisibleAttribute), true);
-                if ((attributes != null) && (attributes.Count() > 0)) attributo = ((EnumPredocumentoVisibleAttribute)attributes.ToArray()[0]).Visible;
+                if (attributes.Length > 0) attributo = ((EnumPredocumentoVisibleAttribute)attributes[0]).Visible;
             }
 
             return attributo;
@@ -271,7 +270,7 @@ namespace ZaltaRen.AL
             if (fi != null)
             {
                 var attributes = fi.GetCustomAttributes(typeof(EnumCommandAttribute), true);
-                if ((attributes != null) && (attributes.Count() > 0)) attributo = ((EnumCommandAttribute)attributes.ToArray()[0]).isCommand;
+                if (attributes.Length > 0) attributo = ((EnumCommandAttribute)attributes[0]).isCommand;
             }
 
             return attributo;
