@@ -13,8 +13,7 @@ namespace ZaltaRen.AL
 
         protected void OnPropertyChanged(String propertyName)
         {
-            var changed = PropertyChanged;
-            changed?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -16,14 +16,12 @@ namespace ZaltaRen.UI
         public static String Decimali(int NumeroDecimali)
         {
             String stFormato = "{0:0";
-            int Decimali = NumeroDecimali;
-
-            if (Decimali > 0)
+            if (NumeroDecimali > 0)
             {
                 stFormato += ".";
             }
 
-            for (int i = 0; i < Decimali; i++)
+            for (int i = 0; i < NumeroDecimali; i++)
             {
                 stFormato += "0";
             }
@@ -39,14 +37,12 @@ namespace ZaltaRen.UI
         public static String DecimaliZero(int NumeroDecimali)
         {
             String stFormato = "{0:0";
-            int Decimali = NumeroDecimali;
-
-            if (Decimali > 0)
+            if (NumeroDecimali > 0)
             {
                 stFormato += ".";
             }
 
-            for (int i = 0; i < Decimali; i++)
+            for (int i = 0; i < NumeroDecimali; i++)
             {
                 stFormato += "#";
             }
@@ -62,14 +58,12 @@ namespace ZaltaRen.UI
         public static String DecimaliSeparatoreMigliaia(int NumeroDecimali)
         {
             String stFormato = "{0:#,0";
-            int Decimali = NumeroDecimali;
-
-            if (Decimali > 0)
+            if (NumeroDecimali > 0)
             {
                 stFormato += ".";
             }
 
-            for (int i = 0; i < Decimali; i++)
+            for (int i = 0; i < NumeroDecimali; i++)
             {
                 stFormato += "0";
             }
@@ -82,14 +76,12 @@ namespace ZaltaRen.UI
         public static String DecimaliZeroSeparatoreMigliaia(int NumeroDecimali)
         {
             String stFormato = "{0:#,0";
-            int Decimali = NumeroDecimali;
-
-            if (Decimali > 0)
+            if (NumeroDecimali > 0)
             {
                 stFormato += ".";
             }
 
-            for (int i = 0; i < Decimali; i++)
+            for (int i = 0; i < NumeroDecimali; i++)
             {
                 stFormato += "#";
             }
