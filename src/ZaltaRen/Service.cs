@@ -114,17 +114,6 @@ namespace ZaltaRen
             tiDocImmOraGiorno.Enabled = false;
             if (MySettings.SCHED_DocImmOraInizio != null)
                 {
-                string stDataPrevista;
-
-                if (DateTime.Now.TimeOfDay < Convert.ToDateTime(MySettings.SCHED_DocImmOraInizio).TimeOfDay)
-                    {
-                    stDataPrevista = Convert.ToDateTime(MySettings.SCHED_DocImmOraInizio).ToString("HH:mm") + " del " + DateTime.Now.ToString("dd/MM/yy");
-                    }
-                else
-                    {
-                    stDataPrevista = Convert.ToDateTime(MySettings.SCHED_DocImmOraInizio).ToString("HH:mm") + " del " + DateTime.Now.AddDays(1).ToString("dd/MM/yy");
-                    }
-
                 tiDocImmOraGiorno.Interval = 60000;
                 tiDocImmOraGiorno.Enabled = true;
                 tiDocImmOraGiorno.Start();
@@ -441,17 +430,6 @@ namespace ZaltaRen
             tiImportOraGiorno.Enabled = false;
             if (MySettings.SCHED_ImportOraInizio != null)
                 {
-                string stDataPrevista;
-
-                if (DateTime.Now.TimeOfDay < Convert.ToDateTime(MySettings.SCHED_ImportOraInizio).TimeOfDay)
-                    {
-                    stDataPrevista = Convert.ToDateTime(MySettings.SCHED_ImportOraInizio).ToString("HH:mm") + " del " + DateTime.Now.ToString("dd/MM/yy");
-                    }
-                else
-                    {
-                    stDataPrevista = Convert.ToDateTime(MySettings.SCHED_ImportOraInizio).ToString("HH:mm") + " del " + DateTime.Now.AddDays(1).ToString("dd/MM/yy");
-                    }
-
                 tiImportOraGiorno.Interval = 60000;
                 tiImportOraGiorno.Enabled = true;
                 tiImportOraGiorno.Start();
@@ -508,17 +486,6 @@ namespace ZaltaRen
             tiExportOraGiorno.Enabled = false;
             if (MySettings.SCHED_ExportOraInizio != null)
                 {
-                string stDataPrevista;
-
-                if (DateTime.Now.TimeOfDay < Convert.ToDateTime(MySettings.SCHED_ExportOraInizio).TimeOfDay)
-                    {
-                    stDataPrevista = Convert.ToDateTime(MySettings.SCHED_ExportOraInizio).ToString("HH:mm") + " del " + DateTime.Now.ToString("dd/MM/yy");
-                    }
-                else
-                    {
-                    stDataPrevista = Convert.ToDateTime(MySettings.SCHED_ExportOraInizio).ToString("HH:mm") + " del " + DateTime.Now.AddDays(1).ToString("dd/MM/yy");
-                    }
-
                 tiExportOraGiorno.Interval = 60000;
                 tiExportOraGiorno.Enabled = true;
                 tiExportOraGiorno.Start();
