@@ -610,11 +610,11 @@ namespace ZaltaRen.AL
                     /// Aggiungo o sovrascrivo i file che non sono presenti o diversi in locale
                     foreach (var entry in GetAllEntries(t.Result))
                     {
-                        // Uses the same backslash-to-slash conversion as the upload sync.
                         var localFilePath = Path.Combine(LocalFolder, entry.Name);
                         String VersioneFile = "";
                         Boolean ErroreFile = false;
                         String MessaggioFile = "";
+                        // Uses the same backslash-to-slash conversion as the upload sync.
                         var remoteFilePath = Path.Combine(RemoteFolder, entry.Name).Replace('\\', '/');
 
                         if (entry.IsFile)
